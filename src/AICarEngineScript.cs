@@ -289,7 +289,7 @@ public class AICarEngineScript : MonoBehaviour {
 
 	void FixedUpdate () {
 		// Everything is frozen outside the Play state, including the stall timers.
-		if(StateManager.gameState == StateManager.GameState.Play)
+		if(StateManager.gameState == GameState.PLAYING)
 		{
 			//Steering
 			if(flag == 0)

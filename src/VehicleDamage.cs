@@ -122,7 +122,7 @@ public class VehicleDamage : MonoBehaviour {
 
 			if (StateManager.sceneState == SceneState.INGAME) 
 			{
-				if (StateManager.gameState == GameState.PLAY) {
+				if (StateManager.gameState == GameState.PLAYING) {
 					//Health csökkentése ütközés erősségével
 					gamecontroller.UpdateHealthOfPlayerCar (transform.gameObject, Mathf.Abs (colStrength) * Mathf.Abs(customDamageFactor));
 					// The slider and colour bands take 1000 as full health.
