@@ -137,8 +137,20 @@ public static class Program
 			if (c is Graphic) text.Append(", colour " + ((Graphic)c).color);
 			if (c is Light) text.Append(", light " + (((Light)c).enabled ? "on" : "off"));
 			if (c is Skybox) text.Append(", skybox " + ((Skybox)c).material);
+			if (c is MeshFilter) text.Append(", mesh centre " + Centre(((MeshFilter)c).mesh.vertices));
+			if (c is WheelCollider) text.Append(", steer " + ((WheelCollider)c).steerAngle + ", motor " + ((WheelCollider)c).motorTorque + ", brake " + ((WheelCollider)c).brakeTorque);
+			if (c is AICarEngineScript) text.Append(", speed " + ((AICarEngineScript)c).currentSpeed + (((AICarEngineScript)c).reversing ? ", reversing" : ""));
 		}
 		return text.ToString();
+	}
+
+	static Vector3 Centre(Vector3[] points)
+	{
+		Vector3 sum = Vector3.zero;
+		foreach (Vector3 point in points) {
+			sum += point;
+		}
+		return sum / points.Length;
 	}
 
 	/// <summary>

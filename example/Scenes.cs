@@ -73,7 +73,7 @@ public static class Scenes
 			button.tag = "LevelButton";
 			button.AddComponent<Button>();
 			button.AddComponent<Image>();
-			Label("TextMinScore (" + n + ")", (500 + 250 * (n - 1)) + " pts", button);
+			Label("TextMinScore (" + n + ")", (50 * n) + " pts", button);
 			Make("ImageLocked", button).AddComponent<Image>();
 			Label("TextLevel", n.ToString(), button);
 		}
@@ -221,6 +221,16 @@ public static class Scenes
 		propMovement.maxSpeed = 10f;
 		propMovement.carWheels = new[] { Make("Wheel (0)", prop).transform, Make("Wheel (1)", prop).transform };
 
+		// A road block just ahead of the start, to crash into.
+		GameObject barrier = Make("Barrier");
+		barrier.transform.position = new Vector3(23f, 1f, 0f);
+		barrier.AddComponent<BoxCollider>().size = new Vector3(1f, 2f, 20f);
+
+		// A traffic cone ahead of the traffic car, in reach of its left front sensor only.
+		GameObject cone = Make("Cone");
+		cone.transform.position = new Vector3(16f, 0.5f, 4f);
+		cone.AddComponent<BoxCollider>();
+
 		Make("SideCrashHitEffect").AddComponent<ParticleSystem>();
 		Lights();
 	}
@@ -238,6 +248,8 @@ public static class Scenes
 		engine.path = path.gameObject;
 		engine.maxTorque = 50f;
 		engine.topSpeed = 60f;
+		engine.frontSensorStartPoint = 3f;
+		engine.frontSensorSideDist = 1f;
 		WheelCollider[] colliders = new WheelCollider[4];
 		Transform[] models = new Transform[4];
 		string[] names = { "FL", "FR", "BL", "BR" };
@@ -280,11 +292,16 @@ public static class Scenes
 		damage.optionalMeshList = new MeshFilter[0];
 		damage.crashSound = car.AddComponent<AudioSource>();
 		damage.crashSound.clip = new AudioClip("Crash", 1f);
-		var corners = new List<Vector3>();
+		// The body's corners and the middle of each side.
+		var points = new List<Vector3>();
 		for (int i = 0; i < 8; i++) {
-			corners.Add(new Vector3(i % 2 == 0 ? -1f : 1f, (i / 2) % 2 == 0 ? -0.75f : 0.75f, i < 4 ? -2.25f : 2.25f));
+			points.Add(new Vector3(i % 2 == 0 ? -1f : 1f, (i / 2) % 2 == 0 ? -0.75f : 0.75f, i < 4 ? -2.25f : 2.25f));
 		}
-		Make("Body", car).AddComponent<MeshFilter>().sharedMesh.vertices = corners.ToArray();
+		for (int i = 0; i < 6; i++) {
+			float side = i % 2 == 0 ? -1f : 1f;
+			points.Add(new Vector3(i / 2 == 0 ? side : 0f, i / 2 == 1 ? side * 0.75f : 0f, i / 2 == 2 ? side * 2.25f : 0f));
+		}
+		Make("Body", car).AddComponent<MeshFilter>().sharedMesh.vertices = points.ToArray();
 		if (frontLight) {
 			GameObject lights = Make("FrontLight", car);
 			lights.tag = "FrontLight";

@@ -150,7 +150,7 @@ public class AICarEngineScript : MonoBehaviour {
 		}
 
 		//Left Sensor
-		sensorStartPos += transform.right * frontSensorStartPoint;
+		sensorStartPos += transform.right * frontSensorSideDist;
 		if(Physics.Raycast (sensorStartPos, transform.forward, out hit, sensorLength))
 		{
 			if(!hit.transform.CompareTag("Road"))
@@ -393,9 +393,7 @@ public class AICarEngineScript : MonoBehaviour {
 	{
 		Vector3 position;
 		RaycastHit hit;
-		// The layer mask of 0 matches no layers, so this raycast never hits and the fallback
-		// position is always used.
-		if(Physics.Raycast(myWheelCollider.transform.position, -myWheelCollider.transform.up, out hit, myWheelCollider.radius + myWheelCollider.suspensionDistance, 0))
+		if(Physics.Raycast(myWheelCollider.transform.position, -myWheelCollider.transform.up, out hit, myWheelCollider.radius + myWheelCollider.suspensionDistance))
 		{
 			position = hit.point + myWheelCollider.transform.up * myWheelCollider.radius;
 		}

@@ -26,9 +26,9 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 	void Start () {
 
 		cameraStartupPosX = nextCameraListCycle [0];
-		// The static start x is reset here, but the static CameraPEnterCount is not, so the shown
-		// car index can drift from the camera after the scene reloads.
+		// The statics outlive the scene, so both go back to the first stop on each visit.
 		cameraStartX = cameraStartupPosX;
+		CameraPEnterCount = 0;
 
 		MainSceneController = GameObject.Find ("MAIN SCENE CONTROLLER");
 		Camera.main.transform.position = new Vector3 (cameraStartX, Camera.main.transform.position.y, Camera.main.transform.position.z);

@@ -708,7 +708,7 @@ using UnityEngine.Advertisements;
 				}
 
 				GameObject.Find ("Sun (0)").GetComponent<Light> ().enabled = false;
-				GameObject.Find ("Sun (1)").GetComponent<Light> ().enabled = true;
+				GameObject.Find ("Sun (1)").GetComponent<Light> ().enabled = false;
 				
 				RenderSettings.skybox = skyboxNight;
 				((Skybox)((Component)Camera.main).GetComponent<Skybox> ()).material = skyboxNight;
@@ -743,7 +743,7 @@ using UnityEngine.Advertisements;
 					((Component)frontLight.transform.Find ("PlaneR")).gameObject.SetActive (false);
 				}
 
-				// In day mode both suns are on, while night mode keeps only "Sun (1)".
+				// In day mode both suns are on; night mode turns both off.
 				GameObject.Find ("Sun (0)").GetComponent<Light> ().enabled = true;
 				GameObject.Find ("Sun (1)").GetComponent<Light> ().enabled = true;
 
@@ -1031,7 +1031,7 @@ using UnityEngine.Advertisements;
 						((Component)TextMessage).GetComponent<Text> ().text = "FREE DRIVE MODE UNLOCKED !"; 
 						break;
 					case 4: 
-						PlayerPrefs.SetInt ("5_unlocked", 1); 
+						PlayerPrefs.SetInt ("6_unlocked", 1); 
 						((Component)TextMessage).GetComponent<Text> ().text = "SAHIN UNLOCKED !"; 
 						break;	
 					case 5: 

@@ -101,6 +101,7 @@ public class MainSceneControllerScript : MonoBehaviour
 			CheckLockStatusForCar();
 			cameraStartupPosX = nextCameraListCycle[0];
 			cameraStartX = cameraStartupPosX;
+			CameraPEnterCount = 0;
 			ToggleDayNight.gameObject.SetActive(false);
 			AdjustCarsPropertiesUI(activeCar);
 			Login();

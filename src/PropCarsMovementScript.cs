@@ -70,7 +70,8 @@ public class PropCarsMovementScript : MonoBehaviour {
     {
         this.transform.rotation = startupRotation;
         this.transform.position = startupPosition;
-        // Restarts on the first leg at fixed speed 3, but targetNode is not reset.
+        // Restarts on the first leg at fixed speed 3.
+        targetNode = 1;
         carBody.velocity = (nodes[1].transform.position - nodes[0].transform.position).normalized * 3;
         this.CancelInvoke("ResetPropCar");
 

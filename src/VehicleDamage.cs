@@ -140,11 +140,12 @@ public class VehicleDamage : MonoBehaviour {
 					}
 				} 
 
-				// Plays only when the contact is over 1 unit from the pivot and no crash sound is
-				// running. A strength of 50 gives a volume of 0.5.
+				// Plays and dents only when the contact is over 1 unit from the pivot and no crash
+				// sound is running. A strength of 50 gives a volume of 0.5.
 				if (colPointToMe.magnitude > 1f && !crashSound.isPlaying) {
 					crashSound.Play ();
 					crashSound.volume = colStrength / 100f;
+					OnMeshForce (collision.contacts [0].point, colStrength / maxCollisionStrength);
 
 					crashEffect.transform.position = collision.collider.ClosestPointOnBounds (transform.position);
 					crashEffect.GetComponent<ParticleSystem> ().Emit (1);
