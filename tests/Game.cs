@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -25,6 +26,26 @@ public static class Game
 		Host.RunFrames(2);
 	}
 
+	/// <summary>
+	/// From a fresh start through the level select into a race; the prefs named are set to 1 first.
+	/// </summary>
+	public static GameControllerScript Race(int level, params string[] prefs)
+	{
+		Boot();
+		foreach (string pref in prefs) {
+			PlayerPrefs.SetInt(pref, 1);
+		}
+		Menu.GotoLevelScene();
+		Host.RunFrames(2);
+		Menu.GotoRaceScene(level);
+		Host.RunFrames(2);
+		return Get<GameControllerScript>("GAMECONTROLLER");
+	}
+
+	public static MainSceneControllerScript Menu { get { return Get<MainSceneControllerScript>("MAIN SCENE CONTROLLER"); } }
+
+	public static GameObject Player { get { return GameObject.FindGameObjectsWithTag("Player")[0]; } }
+
 	public static void Seconds(float seconds)
 	{
 		Host.RunFrames(Mathf.RoundToInt(seconds / Host.FrameTime));
@@ -43,5 +64,18 @@ public static class Game
 	public static int Pref(string key)
 	{
 		return PlayerPrefs.GetInt(key);
+	}
+
+	public static bool Lit(string name)
+	{
+		return Get<Light>(name).enabled;
+	}
+
+	/// <summary>
+	/// The log lines written since the given count, joined.
+	/// </summary>
+	public static string LogSince(int mark)
+	{
+		return string.Join("\n", Host.Log.GetRange(mark, Host.Log.Count - mark));
 	}
 }
