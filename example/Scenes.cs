@@ -27,14 +27,9 @@ public static class Scenes
 
 	static void Showroom()
 	{
-		GameObject controller = Make("MAIN SCENE CONTROLLER");
-		MainSceneControllerScript main = controller.AddComponent<MainSceneControllerScript>();
-		MenuSounds(main);
-		main.skyboxDay = Art<Material>("Skybox Day");
-		main.skyboxNight = Art<Material>("Skybox Night");
+		MainSceneControllerScript main = MenuController();
 		main.StartSprite = Art<Sprite>("Start");
 		main.LockedSprite = Art<Sprite>("Locked");
-		main.PanelLoading = Make("PanelLoading", null, false);
 		main.ImagePower = Make("ImagePower").AddComponent<RectTransform>();
 		main.ImageSpeed = Make("ImageSpeed").AddComponent<RectTransform>();
 		main.TextUnlockConditions = Label("TextUnlockConditions", "");
@@ -55,16 +50,11 @@ public static class Scenes
 
 	static void Level()
 	{
-		GameObject controller = Make("MAIN SCENE CONTROLLER");
-		MainSceneControllerScript main = controller.AddComponent<MainSceneControllerScript>();
-		MenuSounds(main);
-		main.skyboxDay = Art<Material>("Skybox Day");
-		main.skyboxNight = Art<Material>("Skybox Night");
+		MainSceneControllerScript main = MenuController();
 		main.completedSprite = Art<Sprite>("Completed");
 		main.notCompletedSprite = Art<Sprite>("Not Completed");
 		main.TextReputation = Label("TextReputation", "");
 		main.minScoreMultiplier = 1.5f;
-		main.PanelLoading = Make("PanelLoading", null, false);
 		Camera(0f);
 		Lights();
 
@@ -346,10 +336,18 @@ public static class Scenes
 		return toggle.AddComponent<Toggle>();
 	}
 
-	static void MenuSounds(MainSceneControllerScript main)
+	/// <summary>
+	/// The controller that the showroom and the level select share, with what both use.
+	/// </summary>
+	static MainSceneControllerScript MenuController()
 	{
+		MainSceneControllerScript main = Make("MAIN SCENE CONTROLLER").AddComponent<MainSceneControllerScript>();
 		main.audioSourceButtons = Sound(main.gameObject, out main.audioClipButtons, "Button", 3, 0.2f);
 		main.audioSourceBgMusic = Sound(main.gameObject, out main.audioClipBgMusic, "Menu Music", 2, 60f);
+		main.skyboxDay = Art<Material>("Skybox Day");
+		main.skyboxNight = Art<Material>("Skybox Night");
+		main.PanelLoading = Make("PanelLoading", null, false);
+		return main;
 	}
 
 	static AudioSource Sound(GameObject owner, out AudioClip[] clips, string name, int count, float length)

@@ -221,7 +221,7 @@ namespace StandIn
 		/// <summary>Awake, then OnEnable, for the not yet awoken components of an active object in the scene and its children.</summary>
 		internal static void Wake(GameObject go)
 		{
-			if (!go.activeSelf)
+			if (!go.activeSelf || !InScene(go))
 				return;
 			foreach (Component c in go.components.ToArray()) {
 				if (c.awoken || !(c is MonoBehaviour))

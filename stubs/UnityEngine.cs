@@ -64,7 +64,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -93,7 +92,7 @@ namespace UnityEngine
 				return component;
 			}
 			components.Add(component);
-			if (activeInHierarchy && Host.InScene(this))
+			if (activeInHierarchy)
 				Host.Wake(this);
 			return component;
 		}
