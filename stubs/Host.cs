@@ -61,10 +61,13 @@ namespace StandIn
 		public static GameObject FindAny(string path)
 		{
 			string[] parts = path.Split(new[] { '/' }, 2);
-			foreach (GameObject root in roots.ToArray())
-				foreach (Transform t in FindAll(root.transform, parts[0]))
-					if (parts.Length == 1 || t.Find(parts[1]) != null)
-						return parts.Length == 1 ? t.gameObject : t.Find(parts[1]).gameObject;
+			foreach (GameObject root in roots.ToArray()) {
+				foreach (Transform t in FindAll(root.transform, parts[0])) {
+					Transform found = parts.Length == 1 ? t : t.Find(parts[1]);
+					if (found != null)
+						return found.gameObject;
+				}
+			}
 			return null;
 		}
 
