@@ -231,7 +231,7 @@ namespace StandIn
 					continue;
 				c.awoken = true;
 				Send(c, "Awake");
-				if (((Behaviour)c).enabled && !go.destroyed && !doomed.Contains(go))
+				if (((Behaviour)c).enabled && !doomed.Contains(go))
 					Send(c, "OnEnable");
 			}
 			foreach (Transform child in go.transform.children.ToArray())
@@ -379,7 +379,7 @@ namespace StandIn
 			}
 			Phase("Update");
 			foreach (Running running in coroutines.ToArray())
-				if (coroutines.Contains(running) && running.resumeFrame <= frame && running.resumeAt <= time && !running.owner.gameObject.destroyed)
+				if (coroutines.Contains(running) && running.resumeFrame <= frame && running.resumeAt <= time)
 					Step(running);
 			foreach (Invocation due in invokes.FindAll(i => i.due <= time + 1e-6)) {
 				if (invokes.Remove(due) && due.owner.gameObject.activeInHierarchy && InScene(due.owner.gameObject))
