@@ -826,7 +826,7 @@ using UnityEngine.Advertisements;
 					((Component)StartupTimer).gameObject.transform.parent.gameObject.SetActive(false);
 					StateManager.gameState = GameState.PLAYING;
 
-					StartCoroutine(_TimerTick());
+					StartCoroutine("_TimerTick");
 					// StopCoroutine with a string refers to the method name, so it must match if
 					// the method is renamed.
 					StopCoroutine("StartupTimerTick");
@@ -838,7 +838,7 @@ using UnityEngine.Advertisements;
 
 		public void OnMissionEnd()
 		{
-			StopCoroutine (_TimerTick ());
+			StopCoroutine ("_TimerTick");
 			((Component)TextMessage).GetComponent<Text> ().text = string.Empty;
 			StateManager.gameState = GameState.PAUSED;
 

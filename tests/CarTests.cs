@@ -61,10 +61,20 @@ public class CarTests
 		Host.Collide(car, Game.Find("Barrier"), new Vector3(20f, 0f, 0f), "Exit");
 		Assert.False(hits.transform.parent.GetComponent<Animator>().GetBool("ShowTheHITCounter"));
 
-		Host.Collide(car, Game.Find("Barrier"), new Vector3(1980f, 0f, 0f), "Enter");
+		// 220 hit points pass the level's goal of 150, so the newest level is won.
+		PlayerPrefs.SetInt("lastUnlockedLevel", 2);
+		Host.Collide(car, Game.Find("Barrier"), new Vector3(200f, 0f, 0f), "Enter");
+		int mark = Host.Log.Count;
+		Host.Collide(car, Game.Find("Barrier"), new Vector3(1780f, 0f, 0f), "Enter");
 		Assert.Equal(0f, slider.value);
 		Assert.True(game.PanelResults.activeSelf);
 		Assert.False(car.activeSelf);
+
+		// Running on past the level's time leaves the results as they were.
+		Game.Seconds(25f);
+		Assert.Equal("220", game.TextTotalCounter.text);
+		Assert.Equal("LEVEL 3 UNLOCKED !", game.TextMessage.text);
+		Assert.Single(Game.LogSince(mark).Split('\n'), line => line.Contains("OnScoreSubmitted"));
 	}
 
 	[Fact]
