@@ -162,9 +162,12 @@ public class AICarEngineScript : MonoBehaviour {
 		}
 		else if(Physics.Raycast(sensorStartPos, leftAngle, out hit, sensorLength))
 		{
-			flag++;
-			avoidSensitivity -= 0.9f;
-			Debug.DrawLine(sensorStartPos, hit.point, Color.white);
+			if(!hit.transform.CompareTag("Road"))
+			{
+				flag++;
+				avoidSensitivity -= 0.9f;
+				Debug.DrawLine(sensorStartPos, hit.point, Color.white);
+			}
 		}
 
 		//Right Sensor
@@ -319,6 +322,8 @@ public class AICarEngineScript : MonoBehaviour {
 		{
 			if(!reversing)
 			{
+				wheelFL.motorTorque = 0f;
+				wheelFR.motorTorque = 0f;
 				wheelBL.motorTorque = maxTorque;
 				wheelBR.motorTorque = maxTorque;
 			}
@@ -348,10 +353,6 @@ public class AICarEngineScript : MonoBehaviour {
 
 	private void WheelAnimations()
 	{
-		FL.Rotate(wheelFL.rpm / 60 * 360 * Time.deltaTime, 0, 0);
-		FR.Rotate(wheelFR.rpm / 60 * 360 * Time.deltaTime, 0, 0);
-		BL.Rotate(wheelBL.rpm / 60 * 360 * Time.deltaTime, 0, 0);
-		BR.Rotate(wheelBR.rpm / 60 * 360 * Time.deltaTime, 0, 0);
 		FL.Rotate(wheelFL.rpm / 60 * 360 * Time.deltaTime, 0, 0);
 		FR.Rotate(wheelFR.rpm / 60 * 360 * Time.deltaTime, 0, 0);
 		BL.Rotate(wheelBL.rpm / 60 * 360 * Time.deltaTime, 0, 0);

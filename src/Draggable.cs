@@ -54,6 +54,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 			}
 
 			cameraEndX = GetSetNextCameraStop (toRight);
+			StopAllCoroutines ();
 			StartCoroutine (AnimateCamera (cameraStartX, cameraEndX));
 
 			switch (CameraPEnterCount) {

@@ -949,14 +949,13 @@ using UnityEngine.Advertisements;
 
 			var totalLevelCount = PlayerPrefs.GetInt ("totalLevelCount", 1);
 			// Next is hidden when this level is the newest unlocked one or is at or past
-			// "totalLevelCount". GameObject.Find sees only active objects, so after the first
-			// SetActive(false) a second Find would return null.
+			// "totalLevelCount". GameObject.Find sees only active objects, so once the first
+			// SetActive(false) has run the second check is skipped.
 			if (levelNum >= PlayerPrefs.GetInt ("lastUnlockedLevel", 1)) 
 			{
 				GameObject.Find ("ButtonNext").SetActive (false);
 			}
-
-			if (levelNum >= totalLevelCount) {
+			else if (levelNum >= totalLevelCount) {
 				
 				GameObject.Find ("ButtonNext").SetActive (false);
 			}

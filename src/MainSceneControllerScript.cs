@@ -333,8 +333,9 @@ public class MainSceneControllerScript : MonoBehaviour
     public void OnSelectCar(bool toRight)
 	{              
 		cameraEndX = GetSetNextCameraStop(toRight);
-		// The camera animates from cameraStartX, which only updates when an animation finishes; a
-		// second press mid-move starts from the old stop.
+		// A press mid-move stops the running animation and goes on from where the camera is.
+		StopAllCoroutines();
+		cameraStartX = Camera.main.transform.position.x;
 		StartCoroutine(AnimateCamera(cameraStartX, cameraEndX));
 
 		//set active car

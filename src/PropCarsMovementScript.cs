@@ -11,8 +11,8 @@ public class PropCarsMovementScript : MonoBehaviour {
 	  public Transform[] nodes;
 
 	/// <summary>
-	/// Starts at 1 because each leg runs from nodes[targetNode-1] to nodes[targetNode]. Requires at
-	/// least two nodes.
+	/// Starts at 1 because the first leg runs from nodes[0] to nodes[1]; each later leg runs from
+	/// where the car reached the node before. Requires at least two nodes.
 	/// </summary>
 	private int targetNode = 1;
 	private float carDist;
@@ -42,12 +42,13 @@ public class PropCarsMovementScript : MonoBehaviour {
 			targetNode++;
 
 			if (targetNode >= nodes.Length) {
-				// Wraps to 1, so the route never includes a leg from the last node back to node 0.
+				// Wraps to 1, so the car heads from the last node straight to node 1 and never drives
+				// a leg back to node 0.
 				targetNode = 1;
 			}
             //random speed
             float speed = UnityEngine.Random.Range(2f, maxSpeed);
-            carBody.velocity = (nodes[targetNode].transform.position - nodes[targetNode - 1].transform.position).normalized * speed;
+            carBody.velocity = (nodes[targetNode].transform.position - transform.position).normalized * speed;
             // Looks at the point mirrored behind the car, so the model faces away from the target;
             // this suits models whose forward axis points backward.
             transform.LookAt(2*this.transform.position-nodes[targetNode].transform.position);

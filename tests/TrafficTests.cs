@@ -86,6 +86,8 @@ public class TrafficTests
 		Assert.Equal(5f, at.z, 3);
 		Assert.Contains(at.x, new[] { 30f, 80f, 130f, 180f });
 		Assert.Equal(90f, car.transform.localEulerAngles.y, 3);
+		Assert.Equal(0f, car.wheelFL.motorTorque);
+		Assert.Equal(50f, car.wheelBL.motorTorque);
 	}
 
 	[Fact]
@@ -107,6 +109,16 @@ public class TrafficTests
 		Assert.Equal(-8f, prop.transform.position.z, 3);
 		Game.Seconds(30f);
 		Assert.True(prop.transform.position.z < -8.1f);
+
+		// On a route whose last node stands short of the first, the car heads from there to node 1.
+		Game.Race(3);
+		prop = Game.Find("PropCar");
+		Vector3[] open = { new Vector3(50f, 0.5f, -8f), new Vector3(50f, 0.5f, -16f), new Vector3(40f, 0.5f, -16f), new Vector3(40f, 0.5f, -12f) };
+		for (int n = 1; n <= open.Length; n++) {
+			Game.Find("PropNode (" + n + ")").transform.position = open[n - 1];
+		}
+		Game.Seconds(40f);
+		Assert.InRange(prop.transform.position.x, 36f, 54f);
 	}
 
 	[Fact]
