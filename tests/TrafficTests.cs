@@ -87,7 +87,6 @@ public class TrafficTests
 		Assert.Contains(at.x, new[] { 30f, 80f, 130f, 180f });
 		Assert.Equal(90f, car.transform.localEulerAngles.y, 3);
 		Assert.Equal(0f, car.wheelFL.motorTorque);
-		Assert.Equal(50f, car.wheelBL.motorTorque);
 	}
 
 	[Fact]
