@@ -507,7 +507,7 @@ using UnityEngine.Advertisements;
 		void Awake()
 		{
 			//Prevent the device from dimming or locking as this game awalys requires accelerometer updates...	
-			Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+			Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 
 		//For Scene Initializations...
@@ -529,24 +529,24 @@ using UnityEngine.Advertisements;
 			// Cars[4]; a saved value of 0 or above Cars.Length is out of range. Random.Range with
 			// int bounds excludes the upper bound, so the spawn point is "InstantiatePoint (0)" or
 			// "InstantiatePoint (1)".
-			Transform tempCarPrefabLocal =  (Transform) Instantiate (Cars [(int)PlayerPrefs.GetInt ("MainSceneActiveCar", 5) - 1], GameObject.Find ("InstantiatePoint (" + setRestInstantiatePointList + ")").transform.position, GameObject.Find ("InstantiatePoint (" + setRestInstantiatePointList + ")").transform.rotation);
+			Transform tempCarPrefabLocal = Instantiate (Cars [PlayerPrefs.GetInt ("MainSceneActiveCar", 5) - 1], GameObject.Find ("InstantiatePoint (" + setRestInstantiatePointList + ")").transform.position, GameObject.Find ("InstantiatePoint (" + setRestInstantiatePointList + ")").transform.rotation);
 			PlayerCar = tempCarPrefabLocal;
 
-			Rigidbody myPlayerCar = (Rigidbody) ((Component)tempCarPrefabLocal).GetComponent<Rigidbody>();
+			Rigidbody myPlayerCar = tempCarPrefabLocal.GetComponent<Rigidbody>();
 
 			myPlayerCar.constraints = RigidbodyConstraints.None;
 
-			((Component)tempCarPrefabLocal).GetComponent<VehicleControl> ().enabled = true;
+			tempCarPrefabLocal.GetComponent<VehicleControl> ().enabled = true;
 
-			((Component)tempCarPrefabLocal).GetComponent<VehicleDamage> ().enabled = true;
+			tempCarPrefabLocal.GetComponent<VehicleDamage> ().enabled = true;
 
-			((Component)tempCarPrefabLocal).GetComponent<VehicleControl>().activeControl = true;
+			tempCarPrefabLocal.GetComponent<VehicleControl>().activeControl = true;
 
 			carCamera.GetComponent<VehicleCamera>().target = tempCarPrefabLocal;
 
-			if (((UnityEngine.Object)tempCarPrefabLocal).name.Contains("PoliceCar"))
+			if (tempCarPrefabLocal.name.Contains("PoliceCar"))
 			{
-				((Component)tempCarPrefabLocal).GetComponent<PoliceLights>().activeLight = true;
+				tempCarPrefabLocal.GetComponent<PoliceLights>().activeLight = true;
 			}
 
 			// The pref is written here so that ChangeDayNightInTheScene, which reads it with a
@@ -561,13 +561,13 @@ using UnityEngine.Advertisements;
 			ChangeDayNightInTheScene ();
 
 			if (PlayerPrefs.GetInt("unlockedHandBrake", 0) == 1) {
-				((Component)HandBrake).gameObject.SetActive (true);
+				HandBrake.gameObject.SetActive (true);
 			}
 
 			PlayInGameBgSound ();
 
-			((Component)TextLevelName).GetComponent<Text>().text = "LEVEL " + levelNum;
-			((Component)TextMinScore).GetComponent<Text>().text = "Target " + minScoreToSuccess + " pts";
+			TextLevelName.GetComponent<Text>().text = "LEVEL " + levelNum;
+			TextMinScore.GetComponent<Text>().text = "Target " + minScoreToSuccess + " pts";
 
 			// Level 1 waits for HidePanelTutorial to start the countdown; every other level starts
 			// it here.
@@ -601,10 +601,10 @@ using UnityEngine.Advertisements;
 		{
 			for (int i = 0; i < nextPlatformsListCircle.Count; i++) {
 				if (IsCheckPointExistInLevel) {
-					((Component)GameObject.Find (nextPlatformsListCircle [i].ToString ()).transform.Find ("Checkpoint Zone").Find ("CheckPoint (0)")).gameObject.SetActive (IsCheckPointExistInLevel);
+					GameObject.Find (nextPlatformsListCircle [i].ToString ()).transform.Find ("Checkpoint Zone").Find ("CheckPoint (0)").gameObject.SetActive (IsCheckPointExistInLevel);
 				} else {
 					if (i % 2 == 0) {
-						((Component)GameObject.Find (nextPlatformsListCircle [i].ToString ()).transform.Find ("Checkpoint Zone").Find ("CheckPoint (0)")).gameObject.SetActive (IsCheckPointExistInLevel);
+						GameObject.Find (nextPlatformsListCircle [i].ToString ()).transform.Find ("Checkpoint Zone").Find ("CheckPoint (0)").gameObject.SetActive (IsCheckPointExistInLevel);
 					}
 				}
 			}
@@ -701,17 +701,17 @@ using UnityEngine.Advertisements;
 				foreach (GameObject frontLight in objss) 
 				{
 
-					((Component)frontLight.transform.Find ("LightL")).GetComponent<Light> ().enabled = true;
-					((Component)frontLight.transform.Find ("LightR")).GetComponent<Light> ().enabled = true;
+					frontLight.transform.Find ("LightL").GetComponent<Light> ().enabled = true;
+					frontLight.transform.Find ("LightR").GetComponent<Light> ().enabled = true;
 
-					((Component)frontLight.transform.Find ("PlaneR")).gameObject.SetActive (true);
+					frontLight.transform.Find ("PlaneR").gameObject.SetActive (true);
 				}
 
 				GameObject.Find ("Sun (0)").GetComponent<Light> ().enabled = false;
 				GameObject.Find ("Sun (1)").GetComponent<Light> ().enabled = false;
 				
 				RenderSettings.skybox = skyboxNight;
-				((Skybox)((Component)Camera.main).GetComponent<Skybox> ()).material = skyboxNight;
+				Camera.main.GetComponent<Skybox> ().material = skyboxNight;
 
 				// dayFog and nightFog are overwritten here with the colour the branch applies, so
 				// their Inspector values are replaced after the first call.
@@ -737,10 +737,10 @@ using UnityEngine.Advertisements;
 
 				foreach (GameObject frontLight in objss) 
 				{
-					((Component)frontLight.transform.Find ("LightL")).GetComponent<Light> ().enabled = false;
-					((Component)frontLight.transform.Find ("LightR")).GetComponent<Light> ().enabled = false;
+					frontLight.transform.Find ("LightL").GetComponent<Light> ().enabled = false;
+					frontLight.transform.Find ("LightR").GetComponent<Light> ().enabled = false;
 
-					((Component)frontLight.transform.Find ("PlaneR")).gameObject.SetActive (false);
+					frontLight.transform.Find ("PlaneR").gameObject.SetActive (false);
 				}
 
 				// In day mode both suns are on; night mode turns both off.
@@ -748,7 +748,7 @@ using UnityEngine.Advertisements;
 				GameObject.Find ("Sun (1)").GetComponent<Light> ().enabled = true;
 
 				RenderSettings.skybox = skyboxDay;
-				((Skybox)((Component)Camera.main).GetComponent<Skybox> ()).material = skyboxDay;
+				Camera.main.GetComponent<Skybox> ().material = skyboxDay;
 
 				nightFog = new Color (066f / 255, 165f / 255, 210f / 255);
 				Color myColor = new Color (066f / 255, 165f / 255, 210f / 255);
@@ -823,7 +823,7 @@ using UnityEngine.Advertisements;
 				{
 					audioSourceStartupBeep.pitch = 0.4f;
 					PlayBeepSound ();
-					((Component)StartupTimer).gameObject.transform.parent.gameObject.SetActive(false);
+					StartupTimer.gameObject.transform.parent.gameObject.SetActive(false);
 					StateManager.gameState = GameState.PLAYING;
 
 					StartCoroutine("_TimerTick");
@@ -831,7 +831,7 @@ using UnityEngine.Advertisements;
 					// the method is renamed.
 					StopCoroutine("StartupTimerTick");
 
-					((Component)PlayerCar).GetComponent<VehicleControl>().activeControl = true;
+					PlayerCar.GetComponent<VehicleControl>().activeControl = true;
 				}
 			}
 		}
@@ -839,11 +839,11 @@ using UnityEngine.Advertisements;
 		public void OnMissionEnd()
 		{
 			StopCoroutine ("_TimerTick");
-			((Component)TextMessage).GetComponent<Text> ().text = string.Empty;
+			TextMessage.GetComponent<Text> ().text = string.Empty;
 			StateManager.gameState = GameState.PAUSED;
 
-			((Component)PlayerCar).GetComponent<VehicleControl> ().activeControl = false;
-			((Component)PlayerCar).gameObject.SetActive (false);
+			PlayerCar.GetComponent<VehicleControl> ().activeControl = false;
+			PlayerCar.gameObject.SetActive (false);
 
 			StopInGameBgSound ();
 
@@ -852,16 +852,16 @@ using UnityEngine.Advertisements;
 
 			// The result counters are read from the texts the camera's HUD shows, so those texts
 			// must hold plain numbers or float.Parse throws.
-			TextJumpCounter.text = ((Component)(Camera.main).GetComponent<VehicleCamera>()).GetComponent<VehicleCamera>().TextJumpCounter.text;
-			TextDriftCounter.text = ((Component)(Camera.main).GetComponent<VehicleCamera>()).GetComponent<VehicleCamera>().TextDriftCounter.text;
-			TextHitCounter.text = ((Component)(Camera.main).GetComponent<VehicleCamera>()).GetComponent<VehicleCamera>().TextHitCounter.text;
+			TextJumpCounter.text = Camera.main.GetComponent<VehicleCamera>().TextJumpCounter.text;
+			TextDriftCounter.text = Camera.main.GetComponent<VehicleCamera>().TextDriftCounter.text;
+			TextHitCounter.text = Camera.main.GetComponent<VehicleCamera>().TextHitCounter.text;
 			TextTotalDrive.text = GameObject.Find ("CANVAS/ImageTotalDrive/TextTotalDrive").GetComponent<Text> ().text;
 			float damageValue = GameObject.Find ("SliderPlayerDamage_PC").GetComponent<Slider> ().value;
 
-			jump = Mathf.RoundToInt (float.Parse (TextJumpCounter.text.ToString ()));
-			drift = Mathf.RoundToInt (float.Parse (TextDriftCounter.text.ToString ()));
-			hit = Mathf.RoundToInt (float.Parse (TextHitCounter.text.ToString ()));
-			distance = Mathf.RoundToInt (float.Parse (TextTotalDrive.text.ToString ()));
+			jump = Mathf.RoundToInt (float.Parse (TextJumpCounter.text));
+			drift = Mathf.RoundToInt (float.Parse (TextDriftCounter.text));
+			hit = Mathf.RoundToInt (float.Parse (TextHitCounter.text));
+			distance = Mathf.RoundToInt (float.Parse (TextTotalDrive.text));
 			damage = Mathf.RoundToInt (damageValue);
 			// Damage is the rounded slider value and is added to the total like the other
 			// counters. Any total below 3 counts as zero.
@@ -881,7 +881,7 @@ using UnityEngine.Advertisements;
 				
 			// The success rate is a fraction of the target, so 750 points against 1000 gives 0.75,
 			// which animates to 75 %.
-			float successRate = ((float)totalScore/(float)minScoreToSuccess);
+			float successRate = ((float)totalScore/minScoreToSuccess);
 			StartCoroutine(AnimateSuccessRate(successRate));
 		}
 
@@ -909,7 +909,7 @@ using UnityEngine.Advertisements;
 					if(temp <= 100)
 					{
 						ImageSuccessRate.localScale = new Vector3(temp/100f, 1f, 1f);
-						TextRatePercent.text = "Completed " + (int) Mathf.CeilToInt(temp) + " %";
+						TextRatePercent.text = "Completed " + Mathf.CeilToInt(temp) + " %";
 						TextTotalCounter.text = Mathf.CeilToInt(temp * 10) + "";
 						PlayCountersSound (0);
 						yield return null;
@@ -1015,35 +1015,35 @@ using UnityEngine.Advertisements;
 					{
 					case 0: 
 						PlayerPrefs.SetInt ("1_unlocked", 1);
-						((Component)TextMessage).GetComponent<Text> ().text = "A PICKUP UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "A PICKUP UNLOCKED !"; 
 						break;
 					case 1: 
 						PlayerPrefs.SetInt ("2_unlocked", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "MUSCLE CAR UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "MUSCLE CAR UNLOCKED !"; 
 						break;
 					case 2: 
 						PlayerPrefs.SetInt ("3_unlocked", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "RACING CAR UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "RACING CAR UNLOCKED !"; 
 						break;
 					case 3: 
 						PlayerPrefs.SetInt ("unlockedFreeDrive", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "FREE DRIVE MODE UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "FREE DRIVE MODE UNLOCKED !"; 
 						break;
 					case 4: 
 						PlayerPrefs.SetInt ("6_unlocked", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "SAHIN UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "SAHIN UNLOCKED !"; 
 						break;	
 					case 5: 
 						PlayerPrefs.SetInt ("4_unlocked", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "SPORTSCAR UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "SPORTSCAR UNLOCKED !"; 
 						break;	
 					case 6: 
 						PlayerPrefs.SetInt ("unlockedDayNightToggle", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "DAY / NIGHT UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "DAY / NIGHT UNLOCKED !"; 
 						break;
 					case 7: 
 						PlayerPrefs.SetInt ("unlockedHandBrake", 1); 
-						((Component)TextMessage).GetComponent<Text> ().text = "HANDBRAKE UNLOCKED !"; 
+						TextMessage.GetComponent<Text> ().text = "HANDBRAKE UNLOCKED !"; 
 						break;
 					}
 
@@ -1053,7 +1053,7 @@ using UnityEngine.Advertisements;
 				else 
 				{
 					ImageGift.SetActive (false);  
-					((Component)TextMessage).GetComponent<Text> ().text = "LEVEL " + (levelNum + 1) + " UNLOCKED !";
+					TextMessage.GetComponent<Text> ().text = "LEVEL " + (levelNum + 1) + " UNLOCKED !";
 				}
 
 			}

@@ -182,7 +182,7 @@ public class MainSceneControllerScript : MonoBehaviour
 		{
 			Text array = GameObject.Find("ButtonLevel (" + i + ")").transform.Find("TextMinScore (" + i + ")").GetComponent<Text>();
 			int scoreOriginal = int.Parse(array.text.Replace("pts", string.Empty).Trim());
-			int scoreNew = Mathf.RoundToInt((float)scoreOriginal * minScoreMultiplier);
+			int scoreNew = Mathf.RoundToInt(scoreOriginal * minScoreMultiplier);
 			array.text = scoreNew + " pts";
 			goalStr += scoreNew + ",";
 		}
@@ -213,8 +213,8 @@ public class MainSceneControllerScript : MonoBehaviour
 		scrollrect = GameObject.Find("Scroll").GetComponent<ScrollRect>();
 		// Centres the last unlocked level in the scroll view. Example: 30 levels, last unlocked 3
 		// gives 1 - 3/30 + 1/60 ≈ 0.917. Zero levels would divide by zero.
-		float per = 1f / (float)totalLevelCount;
-		float vertPos = 1f - (float)lastUnlockedLevel * per + per / 2f;
+		float per = 1f / totalLevelCount;
+		float vertPos = 1f - lastUnlockedLevel * per + per / 2f;
 		scrollrect.verticalNormalizedPosition = vertPos;
 	}
 
