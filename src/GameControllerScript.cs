@@ -524,29 +524,26 @@ using UnityEngine.Advertisements;
 			SetLevelsDefaults ();
 
 			//YOUR ROTATE POINTS SYSTEM VERY IMPORTANT !!! :)
-			int setRestInstantiatePointList = UnityEngine.Random.Range (0, 2);
+			int instantiatePointNum = UnityEngine.Random.Range (0, 2);
 			// The car prefab index is the saved car number minus one, so the default of 5 picks
 			// Cars[4]; a saved value of 0 or above Cars.Length is out of range. Random.Range with
 			// int bounds excludes the upper bound, so the spawn point is "InstantiatePoint (0)" or
 			// "InstantiatePoint (1)".
-			Transform tempCarPrefabLocal = Instantiate (Cars [PlayerPrefs.GetInt ("MainSceneActiveCar", 5) - 1], GameObject.Find ("InstantiatePoint (" + setRestInstantiatePointList + ")").transform.position, GameObject.Find ("InstantiatePoint (" + setRestInstantiatePointList + ")").transform.rotation);
-			PlayerCar = tempCarPrefabLocal;
+			PlayerCar = Instantiate (Cars [PlayerPrefs.GetInt ("MainSceneActiveCar", 5) - 1], GameObject.Find ("InstantiatePoint (" + instantiatePointNum + ")").transform.position, GameObject.Find ("InstantiatePoint (" + instantiatePointNum + ")").transform.rotation);
 
-			Rigidbody myPlayerCar = tempCarPrefabLocal.GetComponent<Rigidbody>();
+			PlayerCar.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
 
-			myPlayerCar.constraints = RigidbodyConstraints.None;
+			PlayerCar.GetComponent<VehicleControl> ().enabled = true;
 
-			tempCarPrefabLocal.GetComponent<VehicleControl> ().enabled = true;
+			PlayerCar.GetComponent<VehicleDamage> ().enabled = true;
 
-			tempCarPrefabLocal.GetComponent<VehicleDamage> ().enabled = true;
+			PlayerCar.GetComponent<VehicleControl>().activeControl = true;
 
-			tempCarPrefabLocal.GetComponent<VehicleControl>().activeControl = true;
+			carCamera.GetComponent<VehicleCamera>().target = PlayerCar;
 
-			carCamera.GetComponent<VehicleCamera>().target = tempCarPrefabLocal;
-
-			if (tempCarPrefabLocal.name.Contains("PoliceCar"))
+			if (PlayerCar.name.Contains("PoliceCar"))
 			{
-				tempCarPrefabLocal.GetComponent<PoliceLights>().activeLight = true;
+				PlayerCar.GetComponent<PoliceLights>().activeLight = true;
 			}
 
 			// The pref is written here so that ChangeDayNightInTheScene, which reads it with a
