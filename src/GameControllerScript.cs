@@ -681,11 +681,11 @@ using UnityEngine.Advertisements;
 		private void ChangeDayNightInTheScene()
 		{
 			//Scene must be night...
-			int dayOrNightCount = PlayerPrefs.GetInt("NightIsOn", 1);
-			if (dayOrNightCount == 1)
+			int nightStat = PlayerPrefs.GetInt("NightIsOn", 1);
+			if (nightStat == 1)
 			{
-				GameObject[] objs =  UnityEngine.GameObject.FindGameObjectsWithTag("Light");
-				foreach (GameObject nightLight in objs) 
+				GameObject[] lights = GameObject.FindGameObjectsWithTag("Light");
+				foreach (GameObject nightLight in lights) 
 				{
 					if (nightLight.GetComponent<Light> () != null)
 					{
@@ -693,9 +693,9 @@ using UnityEngine.Advertisements;
 					}
 				}
 
-				GameObject[] objss =  UnityEngine.GameObject.FindGameObjectsWithTag("FrontLight");
+				GameObject[] lightsFront = GameObject.FindGameObjectsWithTag("FrontLight");
 
-				foreach (GameObject frontLight in objss) 
+				foreach (GameObject frontLight in lightsFront) 
 				{
 
 					frontLight.transform.Find ("LightL").GetComponent<Light> ().enabled = true;
@@ -713,16 +713,14 @@ using UnityEngine.Advertisements;
 				// dayFog and nightFog are overwritten here with the colour the branch applies, so
 				// their Inspector values are replaced after the first call.
 				dayFog = new Color (012f / 255, 020f / 255, 0.647f);
-				Color myColor = new Color (012f / 255, 020f / 255, 0.647f);
-
-				RenderSettings.fogColor = myColor;
+				RenderSettings.fogColor = new Color (012f / 255, 020f / 255, 0.647f);
 				RenderSettings.fog = true;
 
 			} else {
 
 				//Scene must be day...
-				GameObject[] objs =  UnityEngine.GameObject.FindGameObjectsWithTag("Light");
-				foreach (GameObject nightLight in objs) 
+				GameObject[] lights = GameObject.FindGameObjectsWithTag("Light");
+				foreach (GameObject nightLight in lights) 
 				{
 					if (nightLight.GetComponent<Light> () != null)
 					{
@@ -730,9 +728,9 @@ using UnityEngine.Advertisements;
 					}
 				}
 
-				GameObject[] objss =  UnityEngine.GameObject.FindGameObjectsWithTag("FrontLight");
+				GameObject[] lightsFront = GameObject.FindGameObjectsWithTag("FrontLight");
 
-				foreach (GameObject frontLight in objss) 
+				foreach (GameObject frontLight in lightsFront) 
 				{
 					frontLight.transform.Find ("LightL").GetComponent<Light> ().enabled = false;
 					frontLight.transform.Find ("LightR").GetComponent<Light> ().enabled = false;
@@ -748,9 +746,7 @@ using UnityEngine.Advertisements;
 				Camera.main.GetComponent<Skybox> ().material = skyboxDay;
 
 				nightFog = new Color (066f / 255, 165f / 255, 210f / 255);
-				Color myColor = new Color (066f / 255, 165f / 255, 210f / 255);
-
-				RenderSettings.fogColor = myColor;
+				RenderSettings.fogColor = new Color (066f / 255, 165f / 255, 210f / 255);
 				RenderSettings.fog = true;
 			}
 		}
@@ -884,30 +880,30 @@ using UnityEngine.Advertisements;
 
 		IEnumerator AnimateSuccessRate(float successRate)
 		{
-			// temp rises by 40 * deltaTime per pass, so the bar fills at about 40 percent per
-			// second. The loop yields a frame only while temp is 100 or less. Above that, the
+			// percent rises by 40 * deltaTime per pass, so the bar fills at about 40 percent per
+			// second. The loop yields a frame only while percent is 100 or less. Above that, the
 			// remaining passes run within the same frame.
 			successRate *= 100;
-			float temp = 0;
-			float jmp = 0, drf = 0, dmg = 0, distance = 0;
-			while(temp <= successRate)
+			float percent = 0;
+			float jmp = 0, drf = 0, hits = 0, dist = 0;
+			while(percent <= successRate)
 			{
-				if(temp <= successRate)
+				if(percent <= successRate)
 				{
-					temp += 40f * Time.deltaTime;
+					percent += 40f * Time.deltaTime;
 					// Each pass adds one hundredth of a final counter value, and the texts stop
 					// updating once they pass that value. The exact integers are written after the
 					// loop.
 					jmp += (jump / 100f);
 					drf += (drift / 100f);
-					dmg += (hit / 100f);
-					distance += (this.distance / 100f);
+					hits += (hit / 100f);
+					dist += (distance / 100f);
 						
-					if(temp <= 100)
+					if(percent <= 100)
 					{
-						ImageSuccessRate.localScale = new Vector3(temp/100f, 1f, 1f);
-						TextRatePercent.text = "Completed " + Mathf.CeilToInt(temp) + " %";
-						TextTotalCounter.text = Mathf.CeilToInt(temp * 10) + "";
+						ImageSuccessRate.localScale = new Vector3(percent/100f, 1f, 1f);
+						TextRatePercent.text = "Completed " + Mathf.CeilToInt(percent) + " %";
+						TextTotalCounter.text = Mathf.CeilToInt(percent * 10) + "";
 						PlayCountersSound (0);
 						yield return null;
 					}
@@ -919,13 +915,13 @@ using UnityEngine.Advertisements;
 					{
 						TextDriftCounter.text = drf.ToString("F2") + "";
 					}
-					if(dmg <= hit)
+					if(hits <= hit)
 					{
-						TextHitCounter.text = dmg.ToString("F2") + "";
+						TextHitCounter.text = hits.ToString("F2") + "";
 					}
-					if(distance <= this.distance)
+					if(dist <= distance)
 					{
-						TextTotalDrive.text = distance.ToString("F2") + "";
+						TextTotalDrive.text = dist.ToString("F2") + "";
 					}
 				}
 			}
@@ -934,7 +930,7 @@ using UnityEngine.Advertisements;
 			TextJumpCounter.text = jump + "";
 			TextDriftCounter.text = drift + "";
 			TextHitCounter.text = hit + "";
-			TextTotalDrive.text = this.distance + "";
+			TextTotalDrive.text = distance + "";
 			if (totalScore >= minScoreToSuccess)
 			{
 				TextRatePercent.text = "Completed 100 %";
@@ -1062,13 +1058,13 @@ using UnityEngine.Advertisements;
 		/// </summary>
 		private bool IsNewRecord(int totalScore)
 		{
-			int _totalScore = PlayerPrefs.GetInt ("totalScore", 0);
-			if(totalScore > _totalScore)
+			int storedScore = PlayerPrefs.GetInt ("totalScore", 0);
+			if(totalScore > storedScore)
 			{
 				PlayerPrefs.SetInt ("totalScore", totalScore);
 				return true;
 			}
-			PlayerPrefs.SetInt ("totalScore", _totalScore);
+			PlayerPrefs.SetInt ("totalScore", storedScore);
 			return false;
 		}
 
