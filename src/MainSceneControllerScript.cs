@@ -180,10 +180,10 @@ public class MainSceneControllerScript : MonoBehaviour
 		string goalStr = string.Empty;
 		for (int i = 1; i < totalLevelCount; i++)
 		{
-			Text array = GameObject.Find("ButtonLevel (" + i + ")").transform.Find("TextMinScore (" + i + ")").GetComponent<Text>();
-			int scoreOriginal = int.Parse(array.text.Replace("pts", string.Empty).Trim());
+			Text textMinScore = GameObject.Find("ButtonLevel (" + i + ")").transform.Find("TextMinScore (" + i + ")").GetComponent<Text>();
+			int scoreOriginal = int.Parse(textMinScore.text.Replace("pts", string.Empty).Trim());
 			int scoreNew = Mathf.RoundToInt(scoreOriginal * minScoreMultiplier);
-			array.text = scoreNew + " pts";
+			textMinScore.text = scoreNew + " pts";
 			goalStr += scoreNew + ",";
 		}
 		// The trailing comma is removed so the saved list has exactly one value per level.
@@ -344,7 +344,7 @@ public class MainSceneControllerScript : MonoBehaviour
 		{
 			case 0:
 				{
-					PlayerPrefs.SetInt("MainSceneActiveCar", 5);
+					PlayerPrefs.SetInt("MainSceneActiveCar", firstCar);
 					break;
 				}
 			case 1:
@@ -484,8 +484,8 @@ public class MainSceneControllerScript : MonoBehaviour
 	public void CheckLockStatusForCar()
 	{
 
-		int nightStat = PlayerPrefs.GetInt(activeCar + "_unlocked", 0);
-		if (nightStat == 1)
+		int carUnlocked = PlayerPrefs.GetInt(activeCar + "_unlocked", 0);
+		if (carUnlocked == 1)
 		{
 			GameObject.Find("RoadBlocker2 (" + activeCar + ")").GetComponent<MeshRenderer>().enabled = false;
 			PlayButtonSound(0);
@@ -508,8 +508,8 @@ public class MainSceneControllerScript : MonoBehaviour
 	public void CheckLockStatusForCar(int actvCar)
 	{
 
-		int nightStat = PlayerPrefs.GetInt(actvCar + "_unlocked", 0);
-		if (nightStat == 1)
+		int carUnlocked = PlayerPrefs.GetInt(actvCar + "_unlocked", 0);
+		if (carUnlocked == 1)
 		{
 			GameObject.Find("RoadBlocker2 (" + actvCar + ")").GetComponent<MeshRenderer>().enabled = false;
 			PlayButtonSound(0);
