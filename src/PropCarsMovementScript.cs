@@ -7,7 +7,7 @@ public class PropCarsMovementScript : MonoBehaviour {
       public Transform[] carWheels;
       [SerializeField]
       public float maxSpeed;
-      private UnityEngine.Vector3 velocity;
+      private Vector3 velocity;
 	  public Transform[] nodes;
 
 	/// <summary>
@@ -34,10 +34,10 @@ public class PropCarsMovementScript : MonoBehaviour {
         foreach (Transform wheel in carWheels)
         {
             // Spins each wheel by maxSpeed degrees per physics step regardless of actual speed.
-            wheel.Rotate(new UnityEngine.Vector3((-1 * this.maxSpeed), 0, 0));
+            wheel.Rotate(new Vector3(-maxSpeed, 0, 0));
         }
 
-		if (carDist <= this.reachDist)
+		if (carDist <= reachDist)
 		{
 			targetNode++;
 
